@@ -192,7 +192,7 @@ namespace AlleVo.MobiPDFScanner.Professional
             }
         }
         #region Variables Declaration
-        private String applicationPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private String applicationPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
         enum activeMenuItem
         {
             StartScan = 0,

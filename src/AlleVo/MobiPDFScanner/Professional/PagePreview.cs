@@ -67,7 +67,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 		private ArrayList _pageNames = null;
 		private ArrayList _pages = null;
 		private int _currentPage = 0;
-		private string applicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+		private string applicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         private Size smallImages = new Size();
 		private bool startRotating = false;
 		private bool actionMenuActive = false;
@@ -907,13 +907,14 @@ namespace AlleVo.MobiPDFScanner.Professional
 
 		private void ReloadArrays()
 		{
-			// Both lists are rebuilt in the order Directory.GetFiles returns. _currentPage is
+			// Both lists are rebuilt in name order, which is capture order. _currentPage is
 			// reset to 0, so callers that want another page must set it afterwards.
 			_pageNames = new ArrayList();
 			_pages = new ArrayList();
 			_currentPage = 0;
 			
-			string[] images = Directory.GetFiles(applicationPath + "\\Images\\", "*.thumb");
+			string[] images = Directory.GetFiles(Path.Combine(applicationPath, "Images"), "*.thumb");
+			Array.Sort(images);
 			foreach (string image in images)
 			{
 				_pageNames.Add(image);

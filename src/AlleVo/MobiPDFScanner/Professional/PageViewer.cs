@@ -73,7 +73,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 		/// required
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		private string applicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+		private string applicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 		private bool _showArrowTop = false;
 		private bool _showArrowRight = false;
 		private bool _showArrowBottom = false;
@@ -343,12 +343,12 @@ namespace AlleVo.MobiPDFScanner.Professional
 
 		private void Page_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
+			if (_bOffscreen == null) _bOffscreen = new Bitmap(Page.ClientSize.Width, Page.ClientSize.Height);
 			e.Graphics.DrawImage(_bOffscreen, 0, 0);
 
 			// snap if needed
 			SnapToEdges();
 
-			if (_bOffscreen == null) _bOffscreen = new Bitmap(Page.ClientSize.Width, Page.ClientSize.Height);
 			Graphics bImage = Graphics.FromImage(_bOffscreen);
 			bImage.Clear(Page.BackColor);
 

@@ -202,7 +202,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 
                 // Each item is "name\nsize". Open, send and delete recover the file name by
                 // cutting the text at the first '\n'.
-                lstFiles.Items.Add(pdf.Substring(pdf.LastIndexOf('\\') + 1) + "\n" + length2.ToString() + fs);
+                lstFiles.Items.Add(Path.GetFileName(pdf) + "\n" + length2.ToString() + fs);
             }
 
             lstFiles.Click += new EventHandler(lstFiles_Click);
