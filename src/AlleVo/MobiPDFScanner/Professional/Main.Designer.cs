@@ -299,6 +299,13 @@ namespace AlleVo.MobiPDFScanner.Professional
                 else
                     SetScanButton();
             }
+            else if (e.KeyCode == System.Windows.Forms.Keys.F1)
+            {
+                Options frmOptions = new Options();
+                frmOptions.Owner = this;
+                frmOptions.ShowDialog();
+                SetScanButton();
+            }
 
         }
         #endregion
