@@ -18,7 +18,7 @@ namespace MobiPDFScanner.Tests
         }
 
         [Fact]
-        public void MyPdfsListsSizesSendsTheSelectedPdfByMailAndDeletesIt()
+        public void MyPdfsListsSizesSendsTheSelectedPdfByMailOpensItAndDeletesIt()
         {
             string name = "share" + Guid.NewGuid().ToString("N");
             long[] sizes = { 512, 1536, 3670016 };
@@ -50,8 +50,10 @@ namespace MobiPDFScanner.Tests
                         Console.SetOut(console);
                         Assert.Contains("Subject: " + name + "1.pdf", mail.ToString());
                         Assert.Contains("Attachment: \\My Documents\\My PDFs\\" + name + "1.pdf (1536 bytes)", mail.ToString());
+                        Ui.Key(list, Keys.Return);
                         Ui.Key(share, Keys.F2);
                     }),
+                    Ui.Answer("OK"),
                     Ui.Answer("Yes"),
                     Ui.On<Share>(share =>
                     {
@@ -60,7 +62,8 @@ namespace MobiPDFScanner.Tests
                         Ui.Key(share, Keys.Escape);
                     }),
                     Ui.On<Main>(main => main.Close())));
-                Assert.Contains("permanently delete " + name + "1.pdf", Ui.Messages[1]);
+                Assert.Contains("no PDF viewer", Ui.Messages[1]);
+                Assert.Contains("permanently delete " + name + "1.pdf", Ui.Messages[2]);
             }
             finally
             {
