@@ -93,7 +93,7 @@ namespace AlleVo.MobiPDFScanner.Professional
             }
 
             ImageCreator creator = new ImageCreator();
-            creator.FileName = Path.Combine(Path.GetDirectoryName(camera.FileName), Path.GetFileNameWithoutExtension(camera.FileName));
+            creator.FileName = Path.ChangeExtension(camera.FileName, null);
             bool landscape;
             using (Image picture = Image.FromFile(camera.FileName))
             {
