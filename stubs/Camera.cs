@@ -38,9 +38,12 @@ namespace Microsoft.WindowsMobile.Forms
             if (!Status.SystemState.CameraPresent) return DialogResult.Cancel;
             FileName = Path.Combine(InitialDirectory, DefaultFileName);
             using (Image picture = Image.FromFile(Environment.GetEnvironmentVariable("CAMERA_IMAGE")))
-            using (Bitmap page = new Bitmap(picture, Resolution))
             {
-                page.Save(FileName, ImageFormat.Jpeg);
+                // The phone held upright sees a portrait page lying on its side in its landscape
+                // frame; the program turns its captures back clockwise.
+                if (picture.Height > picture.Width) picture.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                using (Bitmap page = new Bitmap(picture, Resolution))
+                    page.Save(FileName, ImageFormat.Jpeg);
             }
             return DialogResult.OK;
         }
