@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Microsoft.WindowsMobile.Forms;
@@ -101,13 +100,9 @@ namespace AlleVo.MobiPDFScanner.Professional
                 creator.Height = picture.Height;
                 landscape = picture.Width > picture.Height;
             }
-            if (landscape)
-            {
-                new Thread(creator.RotateCapturedImage).Start();
-                while (!creator.RotateDone) Thread.Sleep(20);
-            }
-            new Thread(creator.CreateThumbImage).Start();
-            while (!creator.ThumbDone) Thread.Sleep(20);
+            // Both callers wait for the page, so the work runs here rather than on worker threads.
+            if (landscape) creator.RotateCapturedImage();
+            creator.CreateThumbImage();
             return camera.FileName;
         }
 
