@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading.Tasks;
 using AlleVo.MobiPDFScanner;
 using Xunit;
 
@@ -31,6 +32,15 @@ namespace MobiPDFScanner.Tests
         {
             AssertTurnedClockwise(ImageCreator.RotateImage(Marked(), 90));
 
+            // 5 pixels of 3 bytes make rows that are padded to 16 bytes.
+            Bitmap odd = new Bitmap(5, 3);
+            using (Graphics g = Graphics.FromImage(odd)) g.Clear(Color.White);
+            odd.SetPixel(4, 2, Color.Red);
+            Bitmap turned = (Bitmap)ImageCreator.RotateImage(odd, 90);
+            for (int x = 0; x < 5; x++)
+                for (int y = 0; y < 3; y++)
+                    Assert.Equal(odd.GetPixel(x, y).ToArgb(), turned.GetPixel(2 - y, x).ToArgb());
+
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
             Marked().Save(file, ImageFormat.Png);
             try
@@ -42,6 +52,17 @@ namespace MobiPDFScanner.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void TurningAndThumbingACapturedPageGiveUpWhenItsFileIsMissing()
+        {
+            ImageCreator creator = new ImageCreator { FileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), Width = 320, Height = 240 };
+            Task rotate = Task.Run(new Action(creator.RotateCapturedImage));
+            Task thumb = Task.Run(new Action(creator.CreateThumbImage));
+            Assert.Throws<AggregateException>(() => rotate.Wait(30000));
+            Assert.Throws<AggregateException>(() => thumb.Wait(30000));
+            Assert.False(creator.RotateDone || creator.ThumbDone);
         }
 
         [Fact]

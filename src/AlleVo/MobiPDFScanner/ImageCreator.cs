@@ -198,8 +198,9 @@ namespace AlleVo.MobiPDFScanner
             IntPtr rtImageScan = destData.Scan0;
 
             // Declare the bytes array to hold our buffered data
-            byte[] imageBytes = new byte[(bytesPerPixel * image.Height * image.Width) - 1 + 1];
-            byte[] rtImageBytes = new byte[(bytesPerPixel * image.Height * image.Width) - 1 + 1];
+            // Each row is padded to a multiple of 4 bytes, so rows are Stride bytes apart.
+            byte[] imageBytes = new byte[srcData.Stride * image.Height];
+            byte[] rtImageBytes = new byte[destData.Stride * rotatedImage.Height];
             Marshal.Copy(imageScan, imageBytes, 0, imageBytes.Length);
             int orgRow = 0;
             int orgColumn = 0;
@@ -214,12 +215,12 @@ namespace AlleVo.MobiPDFScanner
                 {
                     rotRow = orgColumn;
 
-                    int originalPosition = orgColumn + orgRow * image.Width;
-                    int rotatedPosition = rotColumn + rotRow * rotatedImage.Width;
+                    int originalPosition = orgColumn * bytesPerPixel + orgRow * srcData.Stride;
+                    int rotatedPosition = rotColumn * bytesPerPixel + rotRow * destData.Stride;
 
                     for (int rgb = bytesPerPixel - 1; rgb >= 0; rgb += -1)
                     {
-                        rtImageBytes[rotatedPosition * bytesPerPixel + rgb] = imageBytes[originalPosition * bytesPerPixel + rgb];
+                        rtImageBytes[rotatedPosition + rgb] = imageBytes[originalPosition + rgb];
                     }
                 }
             }
@@ -234,25 +235,28 @@ namespace AlleVo.MobiPDFScanner
         }
 
         /// <summary>
-        /// Rotates the captured .jpg in place. Any exception is swallowed and the attempt repeats
-        /// until .jpgtmp exists.
+        /// Rotates the captured .jpg in place. A failed attempt is repeated until .jpgtmp exists;
+        /// the tenth failure is thrown, and the .jpg is kept.
         /// </summary>
         public void RotateCapturedImage()
         {
             Bitmap image;
+            int i = 0;
 
             do
             {
                 try
                 {
                     image = new Bitmap(h, w);
-                    image = (Bitmap)RotateImage(new Bitmap(fileName + ".jpg"), 90);
+                    using (Bitmap source = new Bitmap(fileName + ".jpg"))
+                        image = (Bitmap)RotateImage(source, 90);
                     image.Save(fileName + ".jpgtmp", ImageFormat.Jpeg);
                     image.Dispose();
                     image = null;
                 }
                 catch (System.Exception)
                 {
+                    if (++i == 10) throw;
                 }
             } while (!File.Exists(fileName + ".jpgtmp"));
 
@@ -290,7 +294,10 @@ namespace AlleVo.MobiPDFScanner
 
                 try
                 {
-                    thumbImage = (Bitmap)ResizeImageWithGraphics(new Bitmap(fileName + ".jpg"), thumbImage.Size, ImageFormat.Jpeg, angle);
+                    Size thumbSize = thumbImage.Size;
+                    thumbImage.Dispose();
+                    using (Bitmap source = new Bitmap(fileName + ".jpg"))
+                        thumbImage = (Bitmap)ResizeImageWithGraphics(source, thumbSize, ImageFormat.Jpeg, angle);
 
                     thumbImage.Save(fileName + ".thumb", ImageFormat.Jpeg);
                     
@@ -298,13 +305,13 @@ namespace AlleVo.MobiPDFScanner
                 }
                 catch (System.OutOfMemoryException)
                 {
-                    // A failure leaves no .thumb file, so the loop retries.
-                    i++;
+                    // A failure leaves no .thumb file, so the loop retries; the tenth is thrown.
+                    if (++i == 10) throw;
 
                 }
                 catch (System.Exception)
                 {
-                    i++;
+                    if (++i == 10) throw;
 
                 }
                 finally
