@@ -28,6 +28,15 @@ namespace MobiPDFScanner.Tests
             Hotkey(win, 0x26);
             Assert.Equal(1, down);
             Assert.Equal(0, others);
+
+            int menuLeft = 0, menuRight = 0;
+            win.MenuLeftKeyPress = (sender, e) => menuLeft++;
+            win.MenuRightKeyPress = (sender, e) => menuRight++;
+            Hotkey(win, 0x70);
+            Hotkey(win, 0x71);
+            Hotkey(win, 0x71);
+            Assert.Equal(1, menuLeft);
+            Assert.Equal(2, menuRight);
             win.Unregister();
         }
     }

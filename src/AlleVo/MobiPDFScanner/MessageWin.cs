@@ -179,6 +179,22 @@ namespace AlleVo.MobiPDFScanner
                     EnterKeyPress((object)this, null);
                 }
 
+                if (((IntPtr)m.WParam).ToInt32() == keyMenuLeft)
+                {
+                    if (MenuLeftKeyPress == null)
+                        return;
+
+                    MenuLeftKeyPress((object)this, null);
+                }
+
+                if (((IntPtr)m.WParam).ToInt32() == keyMenuRight)
+                {
+                    if (MenuRightKeyPress == null)
+                        return;
+
+                    MenuRightKeyPress((object)this, null);
+                }
+
             }
 
             //08/03/2007 let the message pass to other windows
