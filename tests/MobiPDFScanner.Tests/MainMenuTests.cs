@@ -116,7 +116,17 @@ namespace MobiPDFScanner.Tests
                     Ui.On<Main>(main => Ui.Key(main, Keys.F1)),
                     Ui.On<Options>(options =>
                     {
-                        Assert.Equal("\\Storage Card\\PDFs", Ui.Find<TextBox>(options, "txtPath").Text);
+                        TextBox path = Ui.Find<TextBox>(options, "txtPath");
+                        Assert.Equal("\\Storage Card\\PDFs", path.Text);
+                        // A press on Save shows its highlight over it, and the tap lands there.
+                        path.Text = "\\Storage Card\\Scans";
+                        Ui.Raise(Ui.Find<Control>(options, "picbtnSave"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                        Ui.Click(Ui.Find<Control>(options, "picbtnSaveHL"));
+                    }),
+                    Ui.On<Main>(main => Ui.Key(main, Keys.F1)),
+                    Ui.On<Options>(options =>
+                    {
+                        Assert.Equal("\\Storage Card\\Scans", Ui.Find<TextBox>(options, "txtPath").Text);
                         Ui.Click(Ui.Find<Control>(options, "picbtnBack"));
                     }),
                     Ui.On<Main>(main => main.Close())));

@@ -72,6 +72,7 @@ namespace AlleVo.MobiPDFScanner.Professional
             this.picbtnSaveHL.Name = "picbtnSaveHL";
             this.picbtnSaveHL.Size = new System.Drawing.Size(62, 62);
             this.picbtnSaveHL.Visible = false;
+            this.picbtnSaveHL.Click += new System.EventHandler(this.picbtnSave_Click);
             this.picbtnSaveHL.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picbtnSave_MouseDown);
             // 
             // picbtnBackHL
