@@ -100,12 +100,15 @@ namespace MobiPDFScanner.Tests
                     Assert.Equal(20, Zoom(viewer));
                     Assert.Equal(new Size(96, 128), Zoomed(viewer).Size);
                     AssertMiddle(Color.Red, Zoomed(viewer));
+                    Image first = Zoomed(viewer);
                     foreach (int zoom in new[] { 40, 60, 80, 100, 100 })
                     {
                         Ui.Key(viewer, Keys.F2);
                         Assert.Equal(zoom, Zoom(viewer));
                     }
                     Assert.Equal(new Size(480, 640), Zoomed(viewer).Size);
+                    // Each zoom step releases the copy it replaces.
+                    Assert.Throws<ArgumentException>(() => first.Width);
                     Ui.Key(viewer, Keys.F1);
                     Assert.Equal(80, Zoom(viewer));
                     Assert.Equal(new Size(384, 512), Zoomed(viewer).Size);

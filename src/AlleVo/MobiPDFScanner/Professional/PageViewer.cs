@@ -120,6 +120,14 @@ namespace AlleVo.MobiPDFScanner.Professional
 		{
 			if (disposing && components != null)
 				components.Dispose();
+			// The page, its zoomed copy (unless it is the page itself) and the offscreen buffer
+			// belong to this viewer; disposing the page frees its file.
+			if (disposing && _bZoomedPicture != null && _bZoomedPicture != _bPicture)
+				_bZoomedPicture.Dispose();
+			if (disposing && _bPicture != null)
+				_bPicture.Dispose();
+			if (disposing && _bOffscreen != null)
+				_bOffscreen.Dispose();
 			
 			base.Dispose(disposing);
 		}
@@ -174,9 +182,8 @@ namespace AlleVo.MobiPDFScanner.Professional
 
 		private void PageViewer_Load(object sender, System.EventArgs e)
 		{
-			// String.Replace swaps every "view" in the path, not just the extension, so
-			// "page1.view" becomes "page1.jpg".
-			System.Drawing.Bitmap bitmap = new Bitmap(_ImagePath.Replace("view", "jpg"));
+			// Only the extension is swapped, so "page1.view" becomes "page1.jpg".
+			System.Drawing.Bitmap bitmap = new Bitmap(Path.ChangeExtension(_ImagePath, "jpg"));
 			Picture = bitmap;
 			// This is set only after the first picture is built, so a resize during construction
 			// only rebuilds the offscreen buffer and does not lay out the form.
@@ -189,6 +196,8 @@ namespace AlleVo.MobiPDFScanner.Professional
 		{
 			if (_bPicture != null)
 			{
+				// The previous zoomed copy is released; at 100 percent it is the page itself.
+				if (_bZoomedPicture != null && _bZoomedPicture != _bPicture) _bZoomedPicture.Dispose();
 				// At 100 percent the original image itself is used as the zoomed picture.
 				if (_iZoom == 100)
 				{
@@ -258,33 +267,33 @@ namespace AlleVo.MobiPDFScanner.Professional
 		/// </summary>
 		private void SnapToEdges()
 		{
-			// Every arrow starts visible and is hidden only when the offset is clamped on its
-			// side, so a visible arrow means more image lies beyond that edge.
+			// Every arrow starts visible and is hidden when the offset is at or past its side, so
+			// a visible arrow means more image lies beyond that edge.
 			_showArrowTop = true;
 			_showArrowRight = true;
 			_showArrowBottom = true;
 			_showArrowLeft = true;
 
 			// is offset in bounds?
-			if (_pCropLocation.X > _bZoomedPicture.Width - Page.ClientSize.Width)
+			if (_pCropLocation.X >= _bZoomedPicture.Width - Page.ClientSize.Width)
 			{
 				_pCropLocation.X = _bZoomedPicture.Width - Page.ClientSize.Width;
 				_showArrowRight = false;
 			}
 
-			if (_pCropLocation.X < 0)
+			if (_pCropLocation.X <= 0)
 			{
 				_pCropLocation.X = 0;
 				_showArrowLeft = false;
 			}
 
-			if (_pCropLocation.Y > _bZoomedPicture.Height - Page.ClientSize.Height)
+			if (_pCropLocation.Y >= _bZoomedPicture.Height - Page.ClientSize.Height)
 			{
 				_pCropLocation.Y = _bZoomedPicture.Height - Page.ClientSize.Height;
 				_showArrowBottom = false;
 			}
 
-			if (_pCropLocation.Y < 0)
+			if (_pCropLocation.Y <= 0)
 			{
 				_pCropLocation.Y = 0;
 				_showArrowTop = false;
@@ -334,11 +343,15 @@ namespace AlleVo.MobiPDFScanner.Professional
 
 			// The zoom text is right aligned and the page name left aligned, both 2 pixels above
 			// the bottom.
-			SizeF sz = g.MeasureString("Zoom: " + _iZoom + "%", new Font("Tahoma", 7, FontStyle.Bold));
-			SizeF name = g.MeasureString(_PageName, new Font("Tahoma", 7, FontStyle.Bold));
+			Font font = new Font("Tahoma", 7, FontStyle.Bold);
+			SizeF sz = g.MeasureString("Zoom: " + _iZoom + "%", font);
+			SizeF name = g.MeasureString(_PageName, font);
 			Brush _fontBrush = new SolidBrush(Color.LightSkyBlue);
-			g.DrawString(_PageName, new Font("Tahoma", 7, FontStyle.Bold), _fontBrush, 5, Page.ClientSize.Height - name.Height - 2);
-			g.DrawString("Zoom: " + _iZoom + "%", new Font("Tahoma", 7, FontStyle.Bold), _fontBrush, Page.ClientSize.Width - sz.Width - 2, Page.ClientSize.Height - sz.Height - 2);
+			g.DrawString(_PageName, font, _fontBrush, 5, Page.ClientSize.Height - name.Height - 2);
+			g.DrawString("Zoom: " + _iZoom + "%", font, _fontBrush, Page.ClientSize.Width - sz.Width - 2, Page.ClientSize.Height - sz.Height - 2);
+			font.Dispose();
+			_fontBrush.Dispose();
+			br.Dispose();
 		}
 
 		private void Page_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
@@ -367,6 +380,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 
 			}
 			e.Graphics.DrawImage(_bOffscreen, 0, 0);
+			bImage.Dispose();
 		}
 
 		private void Page_Resize(object sender, System.EventArgs e)
@@ -377,6 +391,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 			}
 			// The double buffer must match the page's client size, so it is recreated on every
 			// resize.
+			if (_bOffscreen != null) _bOffscreen.Dispose();
 			_bOffscreen = new Bitmap(Page.ClientSize.Width, Page.ClientSize.Height);
 			Page.Invalidate();
 		}
@@ -403,8 +418,9 @@ namespace AlleVo.MobiPDFScanner.Professional
 				}
 				else
 				{
+					// Zooming out failed ten times: the level is kept and the next press retries.
 					_iZoom = _oldZoom;
-					picbtnZoomOut_Click(null, null);
+					retry = 0;
 				}
 			}
 		}
