@@ -304,6 +304,7 @@ namespace AlleVo.MobiPDFScanner.Professional
                 Options frmOptions = new Options();
                 frmOptions.Owner = this;
                 frmOptions.ShowDialog();
+                frmOptions.Dispose();
                 SetScanButton();
             }
 

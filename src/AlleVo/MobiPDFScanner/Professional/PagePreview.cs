@@ -306,7 +306,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 			this.picbtnAddPageHL.Size = new System.Drawing.Size(40, 41);
 			this.picbtnAddPageHL.Visible = false;
 			this.picbtnAddPageHL.Click += new System.EventHandler(this.picbtnAddPage_Click);
-			this.picbtnAddPageHL.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picbtnBack_MouseDown);
+			this.picbtnAddPageHL.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picbtnAddPage_MouseDown);
 			// 
 			// picbtnBackHL
 			// 
@@ -908,7 +908,9 @@ namespace AlleVo.MobiPDFScanner.Professional
 		private void ReloadArrays()
 		{
 			// Both lists are rebuilt in name order, which is capture order. _currentPage is
-			// reset to 0, so callers that want another page must set it afterwards.
+			// reset to 0, so callers that want another page must set it afterwards. The previous
+			// thumbnails are released; the screen shows copies of them.
+			if (_pages != null) foreach (Image page in _pages) page.Dispose();
 			_pageNames = new ArrayList();
 			_pages = new ArrayList();
 			_currentPage = 0;
@@ -1205,19 +1207,21 @@ namespace AlleVo.MobiPDFScanner.Professional
 		private Image DrawPageNumberOnImage(Image image, int pageNumber)
 		{
 			using (Graphics g = Graphics.FromImage(image))
+			using (Font f = new Font("Tahoma", 7, FontStyle.Regular))
+			using (Brush background = new SolidBrush(Color.Gainsboro), text = new SolidBrush(Color.Black))
+			using (Pen border = new Pen(Color.Gainsboro))
 			{
-				Font f = new Font("Tahoma", 7, FontStyle.Regular);
 				// Page numbers below 10 are zero-padded, so 7 is drawn as "07" and 12 stays "12".
 				SizeF numberSize = g.MeasureString(pageNumber.ToString().PadLeft(2, '0'), f);
 				
 				// Draw a background to improve contrast
-    			g.FillRectangle(new SolidBrush(Color.Gainsboro), new Rectangle(image.Width / 2 - (int)numberSize.Width / 2 - 5, image.Height - (int)numberSize.Height - 2, (int)numberSize.Width + 8, (int)numberSize.Height + 2));
+    			g.FillRectangle(background, new Rectangle(image.Width / 2 - (int)numberSize.Width / 2 - 5, image.Height - (int)numberSize.Height - 2, (int)numberSize.Width + 8, (int)numberSize.Height + 2));
  
 				// Draw the page number
-                g.DrawString(pageNumber.ToString().PadLeft(2, '0'), f, new SolidBrush(Color.Black), (image.Width - numberSize.Width) / 2, image.Height - numberSize.Height - 1);
+                g.DrawString(pageNumber.ToString().PadLeft(2, '0'), f, text, (image.Width - numberSize.Width) / 2, image.Height - numberSize.Height - 1);
    
 				// Draw a border
-				g.DrawRectangle(new Pen(Color.Gainsboro), 0, 0, image.Width - 1, image.Height - 1);
+				g.DrawRectangle(border, 0, 0, image.Width - 1, image.Height - 1);
 			}
 			return image;
 		}
