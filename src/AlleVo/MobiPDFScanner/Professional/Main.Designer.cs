@@ -642,7 +642,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 
             int rightMargin = 11;
             int tabsMargin = 9;
-            int startScanAdjust = 0;
+            int statusBarHeight = 0;
             int optionsMargin = 27 + 21;
             int optionTop = 55 + 21;
             int exitTop = 113 + 21;
@@ -650,7 +650,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 
             decimal scalingFactor = 0;
             Common.scaleImages scaleFlag = Common.scaleImages.None;
-            Common.ScaleObj(this.Size, out scalingFactor, out scaleFlag, out startScanAdjust);
+            Common.ScaleObj(this.Size, out scalingFactor, out scaleFlag, out statusBarHeight);
             if (scaleFlag == Common.scaleImages.Down)
             {
                 scanStartBoxsize = new Size(Convert.ToInt32(scanStartBoxsize.Width / scalingFactor), Convert.ToInt32(scanStartBoxsize.Height / scalingFactor));

@@ -178,11 +178,11 @@ namespace AlleVo.MobiPDFScanner.Professional
             Size size = new Size(62, 62);
             int nGap = 12;
 
-            int nScaleFactor = 0;
+            int statusBarHeight = 0;
             decimal decScaleAmount = 0;
 
             Common.scaleImages sc = Common.scaleImages.None;
-            Common.ScaleObj(this.Size, out decScaleAmount, out sc, out nScaleFactor);
+            Common.ScaleObj(this.Size, out decScaleAmount, out sc, out statusBarHeight);
 
             // Sizes derive from a 62 px base and a 12 px gap: an up-scale of 1.5 gives 93 px
             // buttons and an 18 px gap. Convert.ToInt32 rounds, while the (int) cast truncates.

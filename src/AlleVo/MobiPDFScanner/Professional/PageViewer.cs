@@ -514,28 +514,28 @@ namespace AlleVo.MobiPDFScanner.Professional
 			Size pageSize = new Size(240, 258);
 			int buttonY = 11;
 			int textY = 9;
-			int textX = 0;
+			int statusBarHeight = 0;
 			int arrowAdjust = 7;
-            decimal newMulti = 0;
+            decimal ratio = 0;
             Common.scaleImages scaleImages = Common.scaleImages.None;
-            Common.ScaleObj(this.Size, out newMulti, out scaleImages, out textX);
+            Common.ScaleObj(this.Size, out ratio, out scaleImages, out statusBarHeight);
 
 			if (scaleImages == Common.scaleImages.Down)
 			{
-				buttonSize = new Size(Convert.ToInt32(buttonSize.Width / newMulti), Convert.ToInt32(buttonSize.Height / newMulti));
-				pageSize = new Size(Convert.ToInt32(pageSize.Width / newMulti), Convert.ToInt32(pageSize.Height / newMulti));
-				buttonY = Convert.ToInt32((decimal)buttonY / newMulti);
-				textY = Convert.ToInt32((decimal)textY / newMulti);
-				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust / newMulti);
+				buttonSize = new Size(Convert.ToInt32(buttonSize.Width / ratio), Convert.ToInt32(buttonSize.Height / ratio));
+				pageSize = new Size(Convert.ToInt32(pageSize.Width / ratio), Convert.ToInt32(pageSize.Height / ratio));
+				buttonY = Convert.ToInt32((decimal)buttonY / ratio);
+				textY = Convert.ToInt32((decimal)textY / ratio);
+				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust / ratio);
 			}
 
 			if (scaleImages == Common.scaleImages.Up)
 			{
-				buttonSize = new Size(Convert.ToInt32(buttonSize.Width * newMulti), Convert.ToInt32(buttonSize.Height * newMulti));
-				pageSize = new Size(Convert.ToInt32(pageSize.Width * newMulti), Convert.ToInt32(pageSize.Height * newMulti));
-				buttonY = Convert.ToInt32((decimal)buttonY * newMulti);
-				textY = Convert.ToInt32((decimal)textY * newMulti);
-				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust * newMulti);
+				buttonSize = new Size(Convert.ToInt32(buttonSize.Width * ratio), Convert.ToInt32(buttonSize.Height * ratio));
+				pageSize = new Size(Convert.ToInt32(pageSize.Width * ratio), Convert.ToInt32(pageSize.Height * ratio));
+				buttonY = Convert.ToInt32((decimal)buttonY * ratio);
+				textY = Convert.ToInt32((decimal)textY * ratio);
+				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust * ratio);
 			}
 
 			picbtnZoomIn.Size = buttonSize;

@@ -171,38 +171,38 @@ namespace AlleVo.MobiPDFScanner.Professional
 
             // The folder must exist, because Directory.GetFiles throws DirectoryNotFoundException
             // otherwise.
-            string[] ps = Directory.GetFiles(PATH, "*.pdf");
+            string[] pdfs = Directory.GetFiles(PATH, "*.pdf");
 
             lstFiles.ItemHeight = itemHeight;
             lstFiles.WrapText = false;
             lstFiles.TruncateText = false;
 
-            foreach (string pdf in ps)
+            foreach (string pdf in pdfs)
             {
                 FileInfo thepdf = new FileInfo(pdf);
                 long length = thepdf.Length;
-                decimal length2 = length;
-                string fs = "";
+                decimal shownLength = length;
+                string unit = "";
                 // Sizes are shown to two decimals. For example, 1536 bytes shows as "1.5 KB" and
                 // 3670016 bytes as "3.5 MB".
                 if (length < 1073741824 && length >= 1048576)
                 {
-                    fs = " MB";
-                    length2 = decimal.Round(length2 / 1024 / 1024, 2);
+                    unit = " MB";
+                    shownLength = decimal.Round(shownLength / 1024 / 1024, 2);
                 }
                 if (length < 1048576 && length >= 1024)
                 {
-                    fs = " KB";
-                    length2 = decimal.Round(length2 / 1024, 2);
+                    unit = " KB";
+                    shownLength = decimal.Round(shownLength / 1024, 2);
                 }
                 if (length < 1024)
                 {
-                    fs = " B";
+                    unit = " B";
                 }
 
                 // Each item is "name\nsize". Open, send and delete recover the file name by
                 // cutting the text at the first '\n'.
-                lstFiles.Items.Add(Path.GetFileName(pdf) + "\n" + length2.ToString() + fs);
+                lstFiles.Items.Add(Path.GetFileName(pdf) + "\n" + shownLength.ToString() + unit);
             }
 
             lstFiles.Click += new EventHandler(lstFiles_Click);
@@ -273,45 +273,45 @@ namespace AlleVo.MobiPDFScanner.Professional
                 resizeCount++;
                 Size newSize = new Size(62, 62);
                 Common.scaleImages scaleImages = Common.scaleImages.None;
-                int percent = 0;
-                decimal number;
+                int statusBarHeight = 0;
+                decimal ratio;
 
-                Size newSize2 = new Size(150, 14);
+                Size headingSize = new Size(150, 14);
 
                 int iconSize = 12;
 
-                Common.ScaleObj(Size, out number, out scaleImages, out percent);
+                Common.ScaleObj(Size, out ratio, out scaleImages, out statusBarHeight);
 
-                // number comes from Common.ScaleObj. For example, with Up and 1.5, the buttons
+                // ratio comes from Common.ScaleObj. For example, with Up and 1.5, the buttons
                 // become 93x93 and rows 63 high. With Down and 1.5, the buttons become 41x41,
                 // since 62/1.5 rounds to 41, and rows 28 high. Convert.ToInt32 rounds, while the
                 // int casts truncate.
                 if (scaleImages == Common.scaleImages.Down)
                 {
-                    newSize = new Size(Convert.ToInt32(newSize.Width / number),
-                         Convert.ToInt32(newSize.Height / number));
+                    newSize = new Size(Convert.ToInt32(newSize.Width / ratio),
+                         Convert.ToInt32(newSize.Height / ratio));
 
-                    newSize2 = new Size(Convert.ToInt32(newSize2.Width / number),
-                         Convert.ToInt32(newSize2.Height / number));
+                    headingSize = new Size(Convert.ToInt32(headingSize.Width / ratio),
+                         Convert.ToInt32(headingSize.Height / ratio));
 
-                    iconSize = (int)((decimal)iconSize / number);
+                    iconSize = (int)((decimal)iconSize / ratio);
 
-                    lstFiles.ItemHeight = (int)((decimal)itemHeight / number);
+                    lstFiles.ItemHeight = (int)((decimal)itemHeight / ratio);
                 }
 
                 if (scaleImages == Common.scaleImages.Up)
                 {
-                    newSize = new Size(Convert.ToInt32(newSize.Width * number),
-                         Convert.ToInt32(newSize.Height * number));
+                    newSize = new Size(Convert.ToInt32(newSize.Width * ratio),
+                         Convert.ToInt32(newSize.Height * ratio));
 
-                    newSize2 = new Size(Convert.ToInt32(newSize2.Width * number),
-                         Convert.ToInt32(newSize2.Height * number));
+                    headingSize = new Size(Convert.ToInt32(headingSize.Width * ratio),
+                         Convert.ToInt32(headingSize.Height * ratio));
 
-                    iconSize = (int)((decimal)iconSize * number);
+                    iconSize = (int)((decimal)iconSize * ratio);
 
-                    lstFiles.ItemHeight = (int)((decimal)itemHeight * number);
+                    lstFiles.ItemHeight = (int)((decimal)itemHeight * ratio);
                 }
-                lblHeading.Size = newSize2;
+                lblHeading.Size = headingSize;
                 picbtnSend.Image = (Image)ImageCreator.ResizeImage(picbtnSend.Image, newSize);
                 picbtnSendHL.Image = (Image)ImageCreator.ResizeImage(picbtnSendHL.Image, newSize);
                 picbtnDelete.Image = (Image)ImageCreator.ResizeImage(picbtnDelete.Image, newSize);
