@@ -135,7 +135,7 @@ namespace AlleVo.MobiPDFScanner
             if (m.Msg == WM_HOTKEY)
             {
                 // WParam carries the id given to RegisterHotKey.
-                if (((IntPtr)m.WParam).ToInt32() == keyDown)
+                if (m.WParam.ToInt32() == keyDown)
                 {
                     // Returning here skips base.WndProc, so with no handler the message goes no
                     // further.
@@ -144,55 +144,55 @@ namespace AlleVo.MobiPDFScanner
 
                     // Handlers receive null KeyEventArgs and must not read it; the event itself
                     // identifies the key.
-                    DownKeyPress((object)this, null);
+                    DownKeyPress(this, null);
                 }
 
-                if (((IntPtr)m.WParam).ToInt32() == keyUp)
+                if (m.WParam.ToInt32() == keyUp)
                 {
                     if (UpKeyPress == null)
                         return;
 
-                    UpKeyPress((object)this, null);
+                    UpKeyPress(this, null);
                 }
 
-                if (((IntPtr)m.WParam).ToInt32() == keyLeft)
+                if (m.WParam.ToInt32() == keyLeft)
                 {
                     if (LeftKeyPress == null)
                         return;
 
-                    LeftKeyPress((object)this, null);
+                    LeftKeyPress(this, null);
                 }
                
-                if (((IntPtr)m.WParam).ToInt32() == keyRight)
+                if (m.WParam.ToInt32() == keyRight)
                 {
                     if (RightKeyPress == null)
                         return;
 
-                    RightKeyPress((object)this, null);
+                    RightKeyPress(this, null);
                 }
 
-                if (((IntPtr)m.WParam).ToInt32() == keyEnter)
+                if (m.WParam.ToInt32() == keyEnter)
                 {
                     if (EnterKeyPress == null)
                         return;
 
-                    EnterKeyPress((object)this, null);
+                    EnterKeyPress(this, null);
                 }
 
-                if (((IntPtr)m.WParam).ToInt32() == keyMenuLeft)
+                if (m.WParam.ToInt32() == keyMenuLeft)
                 {
                     if (MenuLeftKeyPress == null)
                         return;
 
-                    MenuLeftKeyPress((object)this, null);
+                    MenuLeftKeyPress(this, null);
                 }
 
-                if (((IntPtr)m.WParam).ToInt32() == keyMenuRight)
+                if (m.WParam.ToInt32() == keyMenuRight)
                 {
                     if (MenuRightKeyPress == null)
                         return;
 
-                    MenuRightKeyPress((object)this, null);
+                    MenuRightKeyPress(this, null);
                 }
 
             }

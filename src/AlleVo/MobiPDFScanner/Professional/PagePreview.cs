@@ -665,7 +665,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 			if (_pageNames == null || _pageNames.Count == 0) return;
 			startResizing = false;
 			Label loadBox;
-			Panel loadingPanel = AlleVo.MobiPDFScanner.Professional.Common.LoadingPanel(this, out loadBox);			
+			Panel loadingPanel = Common.LoadingPanel(this, out loadBox);			
 			loadBox.Text = "Loading Preview...";
 			Application.DoEvents();
 			PageViewer pageViewer = new PageViewer();
@@ -786,8 +786,8 @@ namespace AlleVo.MobiPDFScanner.Professional
 				buttonSpace = (int)(buttonSpace / transformRatio);
 				previewSmall = new Size(Convert.ToInt32(previewSmall.Width / transformRatio), Convert.ToInt32(previewSmall.Height / transformRatio));
 				deleteButtons = new Size(Convert.ToInt32(deleteButtons.Width / transformRatio), Convert.ToInt32(deleteButtons.Height / transformRatio));					
-				pnlActions.Height = Convert.ToInt32((decimal)150 / transformRatio);
-				pnlSave.Height = Convert.ToInt32((decimal)140 / transformRatio);
+				pnlActions.Height = Convert.ToInt32(150 / transformRatio);
+				pnlSave.Height = Convert.ToInt32(140 / transformRatio);
 				txtSaveFilename.Bounds = new Rectangle((int)(txtSaveBounds.Left / transformRatio), (int)(txtSaveBounds.Top / transformRatio), (int)(txtSaveBounds.Width / transformRatio), (int)(txtSaveBounds.Height / transformRatio));
 				label1.Bounds = new Rectangle((int)(lblSaveLocation.Left / transformRatio), (int)(lblSaveLocation.Top / transformRatio), (int)(lblSaveLocation.Width / transformRatio), (int)(lblSaveLocation.Height / transformRatio));
 				chkOpenAfterSave.Bounds = new Rectangle((int)(chkSaveBounds.Left / transformRatio), (int)(chkSaveBounds.Top / transformRatio), (int)(chkSaveBounds.Width / transformRatio), (int)(chkSaveBounds.Height / transformRatio));
@@ -804,8 +804,8 @@ namespace AlleVo.MobiPDFScanner.Professional
 				buttonSpace = (int)(buttonSpace * transformRatio);
 				previewSmall = new Size(Convert.ToInt32(previewSmall.Width * transformRatio), Convert.ToInt32(previewSmall.Height * transformRatio));
 				deleteButtons = new Size(Convert.ToInt32(deleteButtons.Width * transformRatio), Convert.ToInt32(deleteButtons.Height * transformRatio));					
-				pnlActions.Height = Convert.ToInt32((decimal)150 * transformRatio);
-				pnlSave.Height = Convert.ToInt32((decimal)140 * transformRatio);
+				pnlActions.Height = Convert.ToInt32(150 * transformRatio);
+				pnlSave.Height = Convert.ToInt32(140 * transformRatio);
 				txtSaveFilename.Bounds = new Rectangle((int)(txtSaveBounds.Left * transformRatio), (int)(txtSaveBounds.Top * transformRatio), (int)(txtSaveBounds.Width * transformRatio), (int)(txtSaveBounds.Height * transformRatio));
 				label1.Bounds = new Rectangle((int)(lblSaveLocation.Left * transformRatio), (int)(lblSaveLocation.Top * transformRatio), (int)(lblSaveLocation.Width * transformRatio), (int)(lblSaveLocation.Height * transformRatio));
 				chkOpenAfterSave.Bounds = new Rectangle((int)(chkSaveBounds.Left * transformRatio), (int)(chkSaveBounds.Top * transformRatio), (int)(chkSaveBounds.Width * transformRatio), (int)(chkSaveBounds.Height * transformRatio));
@@ -972,7 +972,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 		{
 			// IncrementFileNumber receives a template path. The leading backslash guarantees the
 			// next line finds one, even if the returned value is a bare file name.
-			txtSaveFilename.Text = "\\" + MobiPDFScanner.Professional.Common.IncrementFileNumber("\\My Documents\\My PDFs\\PDF.pdf");
+			txtSaveFilename.Text = "\\" + Common.IncrementFileNumber("\\My Documents\\My PDFs\\PDF.pdf");
 			// Only the file name is kept. The folder is fixed by DEFAULT_SAVE_PATH when saving.
 			txtSaveFilename.Text = txtSaveFilename.Text.Substring(txtSaveFilename.Text.LastIndexOf("\\")+1);
 			pnlSave.Visible = true;
@@ -1249,7 +1249,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 				pdfSaving = true;
 
 				Label loadBox;
-				Panel loadingPanel = MobiPDFScanner.Professional.Common.LoadingPanel(this, out loadBox);			
+				Panel loadingPanel = Common.LoadingPanel(this, out loadBox);			
 				loadingPanel.Visible = true;
 				loadingPanel.BringToFront();
 				loadBox.Text = "Saving PDF...";

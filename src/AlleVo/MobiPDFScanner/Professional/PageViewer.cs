@@ -524,18 +524,18 @@ namespace AlleVo.MobiPDFScanner.Professional
 			{
 				buttonSize = new Size(Convert.ToInt32(buttonSize.Width / ratio), Convert.ToInt32(buttonSize.Height / ratio));
 				pageSize = new Size(Convert.ToInt32(pageSize.Width / ratio), Convert.ToInt32(pageSize.Height / ratio));
-				buttonY = Convert.ToInt32((decimal)buttonY / ratio);
-				textY = Convert.ToInt32((decimal)textY / ratio);
-				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust / ratio);
+				buttonY = Convert.ToInt32(buttonY / ratio);
+				textY = Convert.ToInt32(textY / ratio);
+				arrowAdjust = Convert.ToInt32(arrowAdjust / ratio);
 			}
 
 			if (scaleImages == Common.scaleImages.Up)
 			{
 				buttonSize = new Size(Convert.ToInt32(buttonSize.Width * ratio), Convert.ToInt32(buttonSize.Height * ratio));
 				pageSize = new Size(Convert.ToInt32(pageSize.Width * ratio), Convert.ToInt32(pageSize.Height * ratio));
-				buttonY = Convert.ToInt32((decimal)buttonY * ratio);
-				textY = Convert.ToInt32((decimal)textY * ratio);
-				arrowAdjust = Convert.ToInt32((decimal)arrowAdjust * ratio);
+				buttonY = Convert.ToInt32(buttonY * ratio);
+				textY = Convert.ToInt32(textY * ratio);
+				arrowAdjust = Convert.ToInt32(arrowAdjust * ratio);
 			}
 
 			picbtnZoomIn.Size = buttonSize;
@@ -595,21 +595,21 @@ namespace AlleVo.MobiPDFScanner.Professional
 				if( _iZoom == _iZoomMin)
 				{
 					_iZoom = _iZoomMax;
-					_dZoom = (System.Convert.ToDouble( _iZoomMax))/ 100.0;
+					_dZoom = _iZoomMax / 100.0;
 					CreateZoomedPicture();
 					Page.Invalidate();
 				}
 				else if( _iZoom == _iZoomMax)
 				{
 					_iZoom = _iZoomMin;
-					_dZoom =  (System.Convert.ToDouble( _iZoomMin))/ 100.0;
+					_dZoom = _iZoomMin / 100.0;
 					CreateZoomedPicture();
 					Page.Invalidate();
 				}
 				else
 				{
 					_iZoom = _iZoomMin;
-					_dZoom =  (System.Convert.ToDouble( _iZoomMin))/ 100.0;
+					_dZoom = _iZoomMin / 100.0;
 					CreateZoomedPicture();
 					Page.Invalidate();
 				}

@@ -294,9 +294,9 @@ namespace AlleVo.MobiPDFScanner.Professional
                     headingSize = new Size(Convert.ToInt32(headingSize.Width / ratio),
                          Convert.ToInt32(headingSize.Height / ratio));
 
-                    iconSize = (int)((decimal)iconSize / ratio);
+                    iconSize = (int)(iconSize / ratio);
 
-                    lstFiles.ItemHeight = (int)((decimal)itemHeight / ratio);
+                    lstFiles.ItemHeight = (int)(itemHeight / ratio);
                 }
 
                 if (scaleImages == Common.scaleImages.Up)
@@ -307,17 +307,17 @@ namespace AlleVo.MobiPDFScanner.Professional
                     headingSize = new Size(Convert.ToInt32(headingSize.Width * ratio),
                          Convert.ToInt32(headingSize.Height * ratio));
 
-                    iconSize = (int)((decimal)iconSize * ratio);
+                    iconSize = (int)(iconSize * ratio);
 
-                    lstFiles.ItemHeight = (int)((decimal)itemHeight * ratio);
+                    lstFiles.ItemHeight = (int)(itemHeight * ratio);
                 }
                 lblHeading.Size = headingSize;
-                picbtnSend.Image = (Image)ImageCreator.ResizeImage(picbtnSend.Image, newSize);
-                picbtnSendHL.Image = (Image)ImageCreator.ResizeImage(picbtnSendHL.Image, newSize);
-                picbtnDelete.Image = (Image)ImageCreator.ResizeImage(picbtnDelete.Image, newSize);
-                picbtnDeleteHL.Image = (Image)ImageCreator.ResizeImage(picbtnDeleteHL.Image, newSize);
-                picbtnBack.Image = (Image)ImageCreator.ResizeImage(picbtnBack.Image, newSize);
-                picbtnBackHL.Image = (Image)ImageCreator.ResizeImage(picbtnBackHL.Image, newSize);
+                picbtnSend.Image = ImageCreator.ResizeImage(picbtnSend.Image, newSize);
+                picbtnSendHL.Image = ImageCreator.ResizeImage(picbtnSendHL.Image, newSize);
+                picbtnDelete.Image = ImageCreator.ResizeImage(picbtnDelete.Image, newSize);
+                picbtnDeleteHL.Image = ImageCreator.ResizeImage(picbtnDeleteHL.Image, newSize);
+                picbtnBack.Image = ImageCreator.ResizeImage(picbtnBack.Image, newSize);
+                picbtnBackHL.Image = ImageCreator.ResizeImage(picbtnBackHL.Image, newSize);
 
                 picbtnSend.Size = newSize;
                 picbtnSend.Top = Height - picbtnSend.Height;
