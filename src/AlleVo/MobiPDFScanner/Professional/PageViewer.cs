@@ -208,24 +208,24 @@ namespace AlleVo.MobiPDFScanner.Professional
 				{
 					// This method returns only after ZoomedImage clears Zooming, so
 					// _bZoomedPicture is set before any repaint.
-					ZoomedImage thread = new ZoomedImage();
-					thread.BackColor = this.Page.BackColor;
-					thread.dZoom = _dZoom;
-					thread.bPicture = _bPicture;
+					ZoomedImage zoomedImage = new ZoomedImage();
+					zoomedImage.BackColor = this.Page.BackColor;
+					zoomedImage.dZoom = _dZoom;
+					zoomedImage.bPicture = _bPicture;
 
 					// thread
-					System.Threading.Thread tr = new System.Threading.Thread(new System.Threading.ThreadStart(thread.ZoomedPicture));
-					tr.Start();
+					System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(zoomedImage.ZoomedPicture));
+					thread.Start();
 					do
 					{
 						// wait
 					}
-					while (thread.Zooming == true);
+					while (zoomedImage.Zooming == true);
 
-					_bZoomedPicture = thread.bZoomedPicture;
-					tr.Abort();
-					tr = null;
+					_bZoomedPicture = zoomedImage.bZoomedPicture;
+					thread.Abort();
 					thread = null;
+					zoomedImage = null;
 				}
 			}
 		}
@@ -344,13 +344,13 @@ namespace AlleVo.MobiPDFScanner.Professional
 			// The zoom text is right aligned and the page name left aligned, both 2 pixels above
 			// the bottom.
 			Font font = new Font("Tahoma", 7, FontStyle.Bold);
-			SizeF sz = g.MeasureString("Zoom: " + _iZoom + "%", font);
-			SizeF name = g.MeasureString(_PageName, font);
-			Brush _fontBrush = new SolidBrush(Color.LightSkyBlue);
-			g.DrawString(_PageName, font, _fontBrush, 5, Page.ClientSize.Height - name.Height - 2);
-			g.DrawString("Zoom: " + _iZoom + "%", font, _fontBrush, Page.ClientSize.Width - sz.Width - 2, Page.ClientSize.Height - sz.Height - 2);
+			SizeF zoomSize = g.MeasureString("Zoom: " + _iZoom + "%", font);
+			SizeF nameSize = g.MeasureString(_PageName, font);
+			Brush fontBrush = new SolidBrush(Color.LightSkyBlue);
+			g.DrawString(_PageName, font, fontBrush, 5, Page.ClientSize.Height - nameSize.Height - 2);
+			g.DrawString("Zoom: " + _iZoom + "%", font, fontBrush, Page.ClientSize.Width - zoomSize.Width - 2, Page.ClientSize.Height - zoomSize.Height - 2);
 			font.Dispose();
-			_fontBrush.Dispose();
+			fontBrush.Dispose();
 			br.Dispose();
 		}
 
@@ -362,25 +362,25 @@ namespace AlleVo.MobiPDFScanner.Professional
 			// snap if needed
 			SnapToEdges();
 
-			Graphics bImage = Graphics.FromImage(_bOffscreen);
-			bImage.Clear(Page.BackColor);
+			Graphics offscreenGraphics = Graphics.FromImage(_bOffscreen);
+			offscreenGraphics.Clear(Page.BackColor);
 
 			if (_bPicture != null)
 			{
-				Rectangle sourceRectangle = new Rectangle(0, 0, Page.ClientSize.Width, Page.ClientSize.Height);
-				Rectangle destinationRectangle = new Rectangle(_pCropLocation.X, _pCropLocation.Y, Page.ClientSize.Width, Page.ClientSize.Height);
+				Rectangle destinationRectangle = new Rectangle(0, 0, Page.ClientSize.Width, Page.ClientSize.Height);
+				Rectangle sourceRectangle = new Rectangle(_pCropLocation.X, _pCropLocation.Y, Page.ClientSize.Width, Page.ClientSize.Height);
 
 				// A picture narrower than the page is drawn centred. A 120 wide picture in a 240
 				// wide page starts at 60.
 				if (_bZoomedPicture.Width < Page.Width)
-					sourceRectangle.X = (Page.Width - _bZoomedPicture.Width) / 2;
+					destinationRectangle.X = (Page.Width - _bZoomedPicture.Width) / 2;
 
-				bImage.DrawImage(_bZoomedPicture, sourceRectangle, destinationRectangle, GraphicsUnit.Pixel);
-				DrawOverlay(bImage);
+				offscreenGraphics.DrawImage(_bZoomedPicture, destinationRectangle, sourceRectangle, GraphicsUnit.Pixel);
+				DrawOverlay(offscreenGraphics);
 
 			}
 			e.Graphics.DrawImage(_bOffscreen, 0, 0);
-			bImage.Dispose();
+			offscreenGraphics.Dispose();
 		}
 
 		private void Page_Resize(object sender, System.EventArgs e)
@@ -407,7 +407,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 				ZoomOut();
 				retry = 0;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				retry++;
 				if (retry < 10)
@@ -435,7 +435,7 @@ namespace AlleVo.MobiPDFScanner.Professional
 				ZoomIn();
 				retry = 0;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				retry++;
 				if (retry < 10)
