@@ -197,7 +197,7 @@ namespace WMGL
         private static extern void TurnImage(IntPtr img1, IntPtr img2, int x, int y, IntPtr bkgr, int angle, int time_effect, int flag);
 
         [DllImport("wmgl.dll", EntryPoint = "?ScrollImage@fx@@YAXAAVImage@1@0HHHH@Z", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
-        private static extern void ScrollImage(IntPtr mg1, IntPtr img2, int x, int y, int time_effect, int flag);
+        private static extern void ScrollImage(IntPtr img1, IntPtr img2, int x, int y, int time_effect, int flag);
 
         [DllImport("wmgl.dll", EntryPoint = "?FadeImage@fx@@YAXAAVImage@1@0HHH@Z", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
         private static extern void FadeImage(IntPtr img1, IntPtr img2, int x, int y, int time_effect);

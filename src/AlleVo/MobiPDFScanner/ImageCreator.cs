@@ -207,18 +207,18 @@ namespace AlleVo.MobiPDFScanner
             int rotRow = 0;
             int rotColumn = 0;
 
-            for (orgRow = image.Height - 1; orgRow >= 0; orgRow += -1)
+            for (orgRow = image.Height - 1; orgRow >= 0; orgRow--)
             {
                 rotColumn = image.Height - 1 - orgRow;
 
-                for (orgColumn = image.Width - 1; orgColumn >= 0; orgColumn += -1)
+                for (orgColumn = image.Width - 1; orgColumn >= 0; orgColumn--)
                 {
                     rotRow = orgColumn;
 
                     int originalPosition = orgColumn * bytesPerPixel + orgRow * srcData.Stride;
                     int rotatedPosition = rotColumn * bytesPerPixel + rotRow * destData.Stride;
 
-                    for (int rgb = bytesPerPixel - 1; rgb >= 0; rgb += -1)
+                    for (int rgb = bytesPerPixel - 1; rgb >= 0; rgb--)
                     {
                         rtImageBytes[rotatedPosition + rgb] = imageBytes[originalPosition + rgb];
                     }
