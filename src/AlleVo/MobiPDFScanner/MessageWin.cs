@@ -101,14 +101,14 @@ namespace AlleVo.MobiPDFScanner
         public void Register()
         {
 
-            // Modifiers 0 matches KeyModifiers.None, so a key fires only when pressed alone.
-            RegisterHotKey(base.Hwnd, keyDown, 0, keyDown);
-            RegisterHotKey(base.Hwnd, keyUp, 0, keyUp);
-            RegisterHotKey(base.Hwnd, keyLeft, 0, keyLeft);
-            RegisterHotKey(base.Hwnd, keyRight, 0, keyRight);
-            RegisterHotKey(base.Hwnd, keyEnter, 0, keyEnter);
-            RegisterHotKey(base.Hwnd, keyMenuLeft, 0, keyMenuLeft);
-            RegisterHotKey(base.Hwnd, keyMenuRight, 0, keyMenuRight);
+            // With no modifier, a key fires only when pressed alone.
+            RegisterHotKey(base.Hwnd, keyDown, (int)KeyModifiers.None, keyDown);
+            RegisterHotKey(base.Hwnd, keyUp, (int)KeyModifiers.None, keyUp);
+            RegisterHotKey(base.Hwnd, keyLeft, (int)KeyModifiers.None, keyLeft);
+            RegisterHotKey(base.Hwnd, keyRight, (int)KeyModifiers.None, keyRight);
+            RegisterHotKey(base.Hwnd, keyEnter, (int)KeyModifiers.None, keyEnter);
+            RegisterHotKey(base.Hwnd, keyMenuLeft, (int)KeyModifiers.None, keyMenuLeft);
+            RegisterHotKey(base.Hwnd, keyMenuRight, (int)KeyModifiers.None, keyMenuRight);
             bKeysRegistered = true;
         }
 
